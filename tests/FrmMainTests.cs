@@ -75,13 +75,13 @@ namespace VDP.Tests
             ui.Check("rdbSSR");
             Assert.Equal(new[] { "C1,0.791666666666667", "C2,0.869791666666667", "C3,0.765625" }, ui.Run("TDP", SsrRows, SsrCombinations));
             ui.Get<TextBox>("txtDiffGBCount").Text = "2";
-            Assert.Equal(new[] { "C1,1", "C2,1", "C3,0" }, ui.Run("C-VDP", null, SsrCombinations));
+            Assert.Equal(new[] { "C1,0.5", "C2,0.5", "C3,0" }, ui.Run("C-VDP", null, SsrCombinations));
             Assert.Equal(new[] { "C3,1" }, ui.Run("P-VDP", null, Ui.Data("ssr_complete", "C3,1,2")));
             ui = new Ui();
             ui.Check("rdbSSR");
             ui.Check("rdbRowSamplesColumnLoci");
             ui.Get<TextBox>("txtDiffGBCount").Text = "2";
-            Assert.Equal(new[] { "C1,1", "C2,1", "C3,0.25,S2,S3,S4" }, ui.Run("R-VDP", SsrSamples, SsrCombinations));
+            Assert.Equal(new[] { "C1,0.5,S2,S3", "C2,0.5,S2,S3", "C3,0.25,S2,S3,S4" }, ui.Run("R-VDP", SsrSamples, SsrCombinations));
         }
 
         [Fact]
