@@ -189,10 +189,10 @@ namespace VDP
             int num = 0;
             string str5 = "";
             bool flag = true;
+            StreamReader reader = null;
             try
             {
                 string[] strArray;
-                StreamReader reader;
                 string str;
                 if (File.Exists(this.m_ExcelPath))
                 {
@@ -455,6 +455,10 @@ namespace VDP
             }
             catch
             {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
                 this.Cursor = Cursors.Default;
                 string text3 = string.Format("Reading file error, please contract designer！{0}", str5);
                 MessageBox.Show(text3, "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -490,9 +494,9 @@ namespace VDP
             this.Cursor = Cursors.WaitCursor;
             int num = 0;
             string str4 = "";
+            StreamReader reader = null;
             try
             {
-                StreamReader reader;
                 string str;
                 this.m_SelectedLociIndexList = new List<CheckLociInfo>();
                 if (File.Exists(this.m_ExcelPath))
@@ -522,15 +526,20 @@ namespace VDP
                 else
                 {
                     MessageBox.Show("File not exit, please change another source！", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    this.txtDataFilePath.Text = "";
+                    this.txtLociFilePath.Text = "";
                     this.btnOpenLociCSV.Focus();
                 }
             }
             catch
             {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
                 this.Cursor = Cursors.Default;
                 string text2 = string.Format("Reading file error, please contract designer！{0}", str4);
                 MessageBox.Show(text2, "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                this.txtLociFilePath.Text = "";
             }
             this.Cursor = Cursors.Default;
         }
@@ -1307,8 +1316,9 @@ namespace VDP
 
         /// <summary>
         /// P-VDP. It requires every chosen locus to have zero missing rate and returns -1
-        /// otherwise, which stops the whole run in LociCombinationCheck. Each sample's genotype
-        /// strings at the chosen loci are concatenated with no separator. Identical concatenations
+        /// otherwise, which stops the whole run in LociCombinationCheck. Each sample's genotypes at
+        /// the chosen loci are concatenated: SSR strings with no separator, SNP codes (the same for
+        /// either allele order) each followed by a comma. Identical concatenations
         /// are counted, then grouped by how often they repeat, for CalProbabilityofVarietyIdentity.
         /// </summary>
         private double PVDPForLC(int[] mElementIndexs)
@@ -1334,7 +1344,7 @@ namespace VDP
                 for (int k = 0; k < mElementIndexs.Length; k++)
                 {
                     LociInfo info = this.m_GVLociInfoList[j].LociInfo[mElementIndexs[k]];
-                    str = str + info.strType;
+                    str = str + (this.rdbSNP.Checked ? (info.bType + ",") : info.strType);
                 }
                 strArray[j] = str;
             }
@@ -1402,9 +1412,9 @@ namespace VDP
 
         /// <summary>
         /// R-VDP: the share of samples that stay identifiable. A pair counts as indistinct when it
-        /// differs at fewer than m_ThresholdLociCount of the chosen loci. For each such pair, one
-        /// member is flagged as unidentifiable. The result is unflagged samples / all samples: 10
-        /// samples with 2 flagged gives 0.8.
+        /// differs at fewer than m_ThresholdLociCount of the chosen loci. For each such pair whose
+        /// first sample is not flagged yet, one member is flagged as unidentifiable. The result is
+        /// unflagged samples / all samples: 10 samples with 2 flagged gives 0.8.
         /// </summary>
         private double RVDPForLC(int[] mElementIndexs, int mSelIndex)
         {
@@ -1417,7 +1427,7 @@ namespace VDP
             {
                 for (int i = 0; i < length; i++)
                 {
-                    for (int j = i + 1; j < length; j++)
+                    for (int j = i + 1; (j < length) && !flagArray[i]; j++)
                     {
                         int num7 = 0;
                         for (int k = 0; k < num4; k++)
@@ -1461,7 +1471,7 @@ namespace VDP
             {
                 for (int m = 0; m < length; m++)
                 {
-                    for (int n = m + 1; n < length; n++)
+                    for (int n = m + 1; (n < length) && !flagArray[m]; n++)
                     {
                         int num13 = 0;
                         for (int num14 = 0; num14 < num4; num14++)
