@@ -1763,7 +1763,7 @@ namespace VDP
             }
             if (flag)
             {
-                this.WriteResultToCSV();
+                flag = this.WriteResultToCSV();
             }
             return flag;
         }

@@ -1,6 +1,7 @@
 namespace VDP.Tests
 {
     using System.Collections.Generic;
+    using System.IO;
     using System.Linq;
     using System.Reflection;
     using System.Windows.Forms;
@@ -32,7 +33,12 @@ namespace VDP.Tests
         [Fact]
         public void RVdpListsTheUnidentifiableSamples()
         {
-            Assert.Equal(new[] { "C1,0.8,S5", "C2,0.8,S5", "C3,0.2,S2,S3,S4,S5" }, new Ui().Run("R-VDP", SnpRows, SnpCombinations));
+            Ui ui = new Ui();
+            Assert.Equal(new[] { "C1,0.8,S5", "C2,0.8,S5", "C3,0.2,S2,S3,S4,S5" }, ui.Run("R-VDP", SnpRows, SnpCombinations));
+            string noExtension = Path.Combine(Path.GetDirectoryName(SnpRows), "snp_plain");
+            File.Copy(SnpRows, noExtension, true);
+            Assert.Null(ui.Run("R-VDP", noExtension, SnpCombinations));
+            Assert.Equal("Run error!", ui.Get<ToolStripStatusLabel>("tlabCalTimeSpan").Text);
         }
 
         [Fact]
