@@ -643,8 +643,8 @@ namespace VDP
                             int num18 = Math.Abs(this.m_SSRintTypeForGA[m, locus, 1] - this.m_SSRintTypeForGA[n, locus, 0]);
                             // SSR loci differ when both the straight and the crossed pairing of
                             // alleles have a distance over m_DiffGBCount bp. The cross comparisons
-                            // make the allele order within a genotype irrelevant. A missing SSR call keeps iType
-                            // {0,0}, so it is compared as alleles of size 0.
+                            // make the allele order within a genotype irrelevant. A missing SSR
+                            // call keeps iType {0,0}, so it is compared as alleles of size 0.
                             if (((num15 > this.m_DiffGBCount) || (num16 > this.m_DiffGBCount)) && ((num17 > this.m_DiffGBCount) || (num18 > this.m_DiffGBCount)))
                             {
                                 num13++;
