@@ -149,7 +149,7 @@ namespace VDP
                 {
                     // Hours include whole days (Days × 24) so long runs show the total number of
                     // hours.
-                    this.tlabCalTimeSpan.Text = string.Format("Run done! Time: {0}h{1}m{2}s{3}ms", new object[] { ((span.Days * 0x18) + span.Hours).ToString(), span.Minutes.ToString(), span.Seconds.ToString(), span.Milliseconds.ToString() });
+                    this.tlabCalTimeSpan.Text = string.Format("Run done! Time: {0}h{1}m{2}s{3}ms", new object[] { ((span.Days * 24) + span.Hours).ToString(), span.Minutes.ToString(), span.Seconds.ToString(), span.Milliseconds.ToString() });
                 }
                 else
                 {
@@ -238,7 +238,7 @@ namespace VDP
                                         // means "---" arrives here as "--".
                                         string str4 = strArray3[i].Substring(0, 2);
                                         info3.bType = this.SNPTypeStringToByteByPN(str4);
-                                        if (info3.bType == 1)
+                                        if (info3.bType == c_2Null)
                                         {
                                             info2.NullTypeCount++;
                                             info3.strType = "--";
@@ -246,7 +246,7 @@ namespace VDP
                                         else
                                         {
                                             info3.strType = str4;
-                                            if (info3.bType > 12)
+                                            if (info3.bType > c_CZ)
                                             {
                                                 info2.HybridTypeCount++;
                                             }
@@ -347,7 +347,7 @@ namespace VDP
                                     };
                                     string str3 = strArray3[k].Substring(0, 2);
                                     info4.bType = this.SNPTypeStringToByteByPN(str3);
-                                    if (info4.bType == 1)
+                                    if (info4.bType == c_2Null)
                                     {
                                         info4.strType = "--";
                                         this.m_GVLociInfoList[k - 1].NullTypeCount++;
@@ -355,7 +355,7 @@ namespace VDP
                                     else
                                     {
                                         info4.strType = str3;
-                                        if (info4.bType > 12)
+                                        if (info4.bType > c_CZ)
                                         {
                                             this.m_GVLociInfoList[k - 1].HybridTypeCount++;
                                         }
@@ -615,7 +615,7 @@ namespace VDP
                             byte num10 = this.m_SNPbytTypeForLC[j, mElementIndexs[k]];
                             // A locus with a missing call (code 1) in either sample never counts
                             // as a difference.
-                            if (((num9 != num10) && (num9 != 1)) && (num10 != 1))
+                            if (((num9 != num10) && (num9 != c_2Null)) && (num10 != c_2Null))
                             {
                                 num7++;
                             }
@@ -701,12 +701,12 @@ namespace VDP
                     for (int j = 0; j < count; j++)
                     {
                         byte bType = this.m_GVLociInfoList[j].LociInfo[i].bType;
-                        if (bType == 1)
+                        if (bType == c_2Null)
                         {
                             num3++;
                             continue;
                         }
-                        if (bType > 12)
+                        if (bType > c_CZ)
                         {
                             if (infoArray[1].Type == 0)
                             {
@@ -1434,7 +1434,7 @@ namespace VDP
                         {
                             byte num9 = this.m_SNPbytTypeForLC[i, mElementIndexs[k]];
                             byte num10 = this.m_SNPbytTypeForLC[j, mElementIndexs[k]];
-                            if (((num9 != num10) && (num9 != 1)) && (num10 != 1))
+                            if (((num9 != num10) && (num9 != c_2Null)) && (num10 != c_2Null))
                             {
                                 num7++;
                                 // Counting stops once the threshold is reached, since only "below
@@ -1605,62 +1605,62 @@ namespace VDP
                 case "??":
                 case "--":
                 case "---":
-                    num = 1;
+                    num = c_2Null;
                     break;
 
                 case "AA":
-                    num = 3;
+                    num = c_AA;
                     break;
 
                 case "AC":
                 case "CA":
-                    num = 15;
+                    num = c_AC;
                     break;
 
                 case "AG":
                 case "GA":
-                    num = 0x15;
+                    num = c_AG;
                     break;
 
                 case "AT":
                 case "TA":
-                    num = 0x21;
+                    num = c_AT;
                     break;
 
                 case "CC":
-                    num = 5;
+                    num = c_CC;
                     break;
 
                 case "CG":
                 case "GC":
-                    num = 0x23;
+                    num = c_CG;
                     break;
 
                 case "CT":
                 case "TC":
-                    num = 0x37;
+                    num = c_CT;
                     break;
 
                 case "GG":
-                    num = 7;
+                    num = c_GG;
                     break;
 
                 case "GT":
                 case "TG":
-                    num = 0x4d;
+                    num = c_GT;
                     break;
 
                 case "TT":
-                    num = 11;
+                    num = c_TT;
                     break;
 
                 case "BB":
-                    num = 13;
+                    num = c_BB;
                     break;
 
                 case "AB":
                 case "BA":
-                    num = 0x27;
+                    num = c_AB;
                     break;
             }
             return num;
