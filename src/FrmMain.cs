@@ -109,23 +109,19 @@ namespace VDP
             bool flag = true;
             if ((this.txtDataFilePath.Text == "") || (this.txtLociFilePath.Text == ""))
             {
-                string text = string.Format("Please complete the Step 3 setting！", new object[0]);
-                MessageBox.Show(text, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Please complete the Step 3 setting！", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             else if (((this.rdbThresholdLociCount.Checked && (this.txtThresholdLociCount.Text == "")) || (this.rdbThresholdLociRate.Checked && (this.txtThresholdLociRate.Text == ""))) || (this.rdbSSR.Checked && (this.txtDiffGBCount.Text == "")))
             {
-                string text2 = string.Format("Please set up the whole parameters！", new object[0]);
-                MessageBox.Show(text2, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Please set up the whole parameters！", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             else if (!double.TryParse(this.txtThresholdLociRate.Text, out this.m_ThresholdLociRate) || (!int.TryParse(this.txtThresholdLociCount.Text, out this.m_ThresholdLociCount) || !int.TryParse(this.txtDiffGBCount.Text, out this.m_DiffGBCount)))
             {
-                string text3 = string.Format("Please set up the whole parameters are numeric type！", new object[0]);
-                MessageBox.Show(text3, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Please set up the whole parameters are numeric type！", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             else if ((this.m_ThresholdLociCount < 0) || ((this.m_ThresholdLociRate < 0.0) || (this.m_DiffGBCount < 0)))
             {
-                string text4 = string.Format("Please set up the whole parameters are greater than or equal to 0！", new object[0]);
-                MessageBox.Show(text4, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Please set up the whole parameters are greater than or equal to 0！", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             else
             {
@@ -149,11 +145,11 @@ namespace VDP
                 {
                     // Hours include whole days (Days × 24) so long runs show the total number of
                     // hours.
-                    this.tlabCalTimeSpan.Text = string.Format("Run done! Time: {0}h{1}m{2}s{3}ms", new object[] { ((span.Days * 24) + span.Hours).ToString(), span.Minutes.ToString(), span.Seconds.ToString(), span.Milliseconds.ToString() });
+                    this.tlabCalTimeSpan.Text = string.Format("Run done! Time: {0}h{1}m{2}s{3}ms", (span.Days * 24) + span.Hours, span.Minutes, span.Seconds, span.Milliseconds);
                 }
                 else
                 {
-                    this.tlabCalTimeSpan.Text = string.Format("Run error!", new object[0]);
+                    this.tlabCalTimeSpan.Text = "Run error!";
                 }
                 this.Cursor = Cursors.Default;
             }
@@ -187,7 +183,6 @@ namespace VDP
             }
             this.Cursor = Cursors.WaitCursor;
             int num = 0;
-            string str5 = "";
             bool flag = true;
             StreamReader reader = null;
             try
@@ -460,8 +455,7 @@ namespace VDP
                     reader.Close();
                 }
                 this.Cursor = Cursors.Default;
-                string text3 = string.Format("Reading file error, please contract designer！{0}", str5);
-                MessageBox.Show(text3, "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Reading file error, please contract designer！", "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 this.txtDataFilePath.Text = "";
                 this.panel1.Enabled = true;
                 this.panel2.Enabled = true;
@@ -493,7 +487,6 @@ namespace VDP
             }
             this.Cursor = Cursors.WaitCursor;
             int num = 0;
-            string str4 = "";
             StreamReader reader = null;
             try
             {
@@ -537,8 +530,7 @@ namespace VDP
                     reader.Close();
                 }
                 this.Cursor = Cursors.Default;
-                string text2 = string.Format("Reading file error, please contract designer！{0}", str4);
-                MessageBox.Show(text2, "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Reading file error, please contract designer！", "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 this.txtLociFilePath.Text = "";
             }
             this.Cursor = Cursors.Default;
@@ -684,7 +676,6 @@ namespace VDP
         /// </summary>
         private bool CountBySNPLoci()
         {
-            string str4 = "";
             try
             {
                 int count = this.m_GVLociInfoList.Count;
@@ -750,8 +741,7 @@ namespace VDP
             }
             catch
             {
-                string text2 = string.Format("SNP Loci statistics error, please contact designer！{0}", str4);
-                MessageBox.Show(text2, "Message", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("SNP Loci statistics error, please contact designer！", "Message", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return false;
             }
         }
@@ -764,7 +754,6 @@ namespace VDP
         /// </summary>
         private void CountBySSRLoci()
         {
-            string str4 = "";
             try
             {
                 int count = this.m_GVLociInfoList.Count;
@@ -828,8 +817,7 @@ namespace VDP
             }
             catch
             {
-                string text2 = string.Format("SSR Loci statistics error, please contact designer！{0}", str4);
-                MessageBox.Show(text2, "Message", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("SSR Loci statistics error, please contact designer！", "Message", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 
@@ -1333,8 +1321,7 @@ namespace VDP
             {
                 if (this.m_LociSummary[mElementIndexs[i]].MissingRate > 0.0)
                 {
-                    string text = string.Format("The missing rate of the selected loci combination is greater than 0, which did not meet the requirements of P-VDP！", new object[0]);
-                    MessageBox.Show(text, "Message", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show("The missing rate of the selected loci combination is greater than 0, which did not meet the requirements of P-VDP！", "Message", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return -1.0;
                 }
             }
@@ -1686,7 +1673,7 @@ namespace VDP
                 while (File.Exists(str2))
                 {
                     num++;
-                    path = string.Format(@"\{0}_{1}_{2}_{3}.csv", new object[] { this.cmbVarietyIdentifyMethod.SelectedItem.ToString(), info.Name.Substring(0, info.Name.IndexOf(".")), text1, num });
+                    path = string.Format(@"\{0}_{1}_{2}_{3}.csv", this.cmbVarietyIdentifyMethod.SelectedItem.ToString(), info.Name.Substring(0, info.Name.IndexOf(".")), text1, num);
                     str2 = Application.StartupPath + path;
                 }
                 FileStream stream = new FileStream(str2, FileMode.CreateNew);
