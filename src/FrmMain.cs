@@ -126,7 +126,6 @@ namespace VDP
             else
             {
                 this.Cursor = Cursors.WaitCursor;
-                TimeSpan span = new TimeSpan();
                 DateTime now = DateTime.Now;
                 if (this.rdbSNP.Checked)
                 {
@@ -139,8 +138,7 @@ namespace VDP
                     this.CountBySSRLoci();
                 }
                 flag = this.LociCombinationCheck();
-                DateTime time2 = DateTime.Now;
-                span = time2 - now;
+                TimeSpan span = DateTime.Now - now;
                 if (flag)
                 {
                     // Hours include whole days (Days × 24) so long runs show the total number of
@@ -500,15 +498,15 @@ namespace VDP
                     {
                         strArray = str.Split(new char[] { ',' });
                         CheckLociInfo item = new CheckLociInfo {
-                            LCName = strArray[0].ToString().Trim(),
+                            LCName = strArray[0].Trim(),
                             SelLociNo = new List<int>(),
                             UnIdentifySampleName = new List<string>()
                         };
                         for (int i = 1; i < strArray.Length; i++)
                         {
-                            if (strArray[i].ToString().Trim() != "")
+                            if (strArray[i].Trim() != "")
                             {
-                                item.SelLociNo.Add(Convert.ToInt32(strArray[i].ToString().Trim()));
+                                item.SelLociNo.Add(Convert.ToInt32(strArray[i].Trim()));
                             }
                         }
                         this.m_SelectedLociIndexList.Add(item);
@@ -545,7 +543,6 @@ namespace VDP
         /// </summary>
         public static double CalProbabilityofVarietyIdentity(List<RepeatTypeInfo> mlstRT)
         {
-            double num = 0.0;
             double num2 = 0.0;
             int num3 = 0;
             for (int i = 0; i < mlstRT.Count; i++)
@@ -553,8 +550,7 @@ namespace VDP
                 num2 += CalCombinationCount(mlstRT[i].RepeatType, 2) * CalCombinationCount(mlstRT[i].TypeCount, 1);
                 num3 += mlstRT[i].RepeatType * mlstRT[i].TypeCount;
             }
-            num = 1.0 - (num2 / CalCombinationCount(num3, 2));
-            return num;
+            return 1.0 - (num2 / CalCombinationCount(num3, 2));
         }
 
         /// <summary>
@@ -589,7 +585,6 @@ namespace VDP
         /// </summary>
         private double CVDPForLC(int[] mElementIndexs)
         {
-            double num = 0.0;
             int length = this.m_GVLociInfoList.Count;
             int num2 = length * (length - 1);
             int sample = 0;
@@ -649,8 +644,7 @@ namespace VDP
                     }
                 }
             }
-            num = 1.0 - ((Convert.ToDouble(sample) * 2.0) / num2);
-            return num;
+            return 1.0 - ((Convert.ToDouble(sample) * 2.0) / num2);
         }
 
         /// <summary>
@@ -734,7 +728,7 @@ namespace VDP
                         }
                     }
                     num2 = count - num3;
-                    info.MissingRate = Convert.ToDouble(num3) / ((double) count);
+                    info.MissingRate = Convert.ToDouble(num3) / count;
                     info.DP = 1.0 - ((((1.0 * infoArray[0].Count) * infoArray[0].Count) + ((1.0 * infoArray[1].Count) * infoArray[1].Count)) + ((1.0 * infoArray[2].Count) * infoArray[2].Count)) / (num2 * num2);
                 }
                 return true;
@@ -807,7 +801,7 @@ namespace VDP
                         num2 += 1.0;
                     }
                     num3 = count - num2;
-                    info.MissingRate = Convert.ToDouble(num2) / ((double) count);
+                    info.MissingRate = num2 / count;
                     for (int m = 0; m < info3.GNameList.Count; m++)
                     {
                         num4 += (info3.GCountList[m] * info3.GCountList[m]) / (num3 * num3);
@@ -1311,7 +1305,6 @@ namespace VDP
         /// </summary>
         private double PVDPForLC(int[] mElementIndexs)
         {
-            double num = 0.0;
             string[] strArray = new string[this.m_GVLociInfoList.Count];
             List<string> list = new List<string>();
             List<int> list2 = new List<int>();
@@ -1394,7 +1387,7 @@ namespace VDP
                     }
                 }
             }
-            return (num = CalProbabilityofVarietyIdentity(mlstRT));
+            return CalProbabilityofVarietyIdentity(mlstRT);
         }
 
         /// <summary>
@@ -1405,7 +1398,6 @@ namespace VDP
         /// </summary>
         private double RVDPForLC(int[] mElementIndexs, int mSelIndex)
         {
-            double num = 0.0;
             int length = this.m_GVLociInfoList.Count;
             bool[] flagArray = new bool[length];
             int sample = 0;
@@ -1504,7 +1496,7 @@ namespace VDP
                 }
                 this.m_SelectedLociIndexList[mSelIndex].UnIdentifySampleName.Add(this.m_GVLociInfoList[num19].SampleName);
             }
-            return (num = Convert.ToDouble(sample) / ((double) length));
+            return Convert.ToDouble(sample) / length;
         }
 
         private void rdbSSR_CheckedChanged(object sender, EventArgs e)
@@ -1585,8 +1577,7 @@ namespace VDP
         private byte SNPTypeStringToByteByPN(string mstrType)
         {
             byte num = 0;
-            string str = mstrType;
-            switch (str)
+            switch (mstrType)
             {
                 case "**":
                 case "??":
