@@ -34,7 +34,7 @@ namespace VDP
         private List<DataInfo> m_GVLociInfoList;
         private List<LociSummaryInfo> m_LociSummary;
         private List<CheckLociInfo> m_SelectedLociIndexList;
-        private int[,,] m_SSRintTypeForGA;
+        private int[,,] m_SSRintTypeForLC;
         private byte[,] m_SNPbytTypeForLC;
         private int m_ThresholdLociCount;
         private double m_ThresholdLociRate;
@@ -624,10 +624,10 @@ namespace VDP
                         for (int num14 = 0; num14 < num4; num14++)
                         {
                             int locus = mElementIndexs[num14];
-                            int num15 = Math.Abs(this.m_SSRintTypeForGA[m, locus, 0] - this.m_SSRintTypeForGA[n, locus, 0]);
-                            int num16 = Math.Abs(this.m_SSRintTypeForGA[m, locus, 1] - this.m_SSRintTypeForGA[n, locus, 1]);
-                            int num17 = Math.Abs(this.m_SSRintTypeForGA[m, locus, 0] - this.m_SSRintTypeForGA[n, locus, 1]);
-                            int num18 = Math.Abs(this.m_SSRintTypeForGA[m, locus, 1] - this.m_SSRintTypeForGA[n, locus, 0]);
+                            int num15 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 0] - this.m_SSRintTypeForLC[n, locus, 0]);
+                            int num16 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 1] - this.m_SSRintTypeForLC[n, locus, 1]);
+                            int num17 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 0] - this.m_SSRintTypeForLC[n, locus, 1]);
+                            int num18 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 1] - this.m_SSRintTypeForLC[n, locus, 0]);
                             // SSR loci differ when both the straight and the crossed pairing of
                             // alleles have a distance over m_DiffGBCount bp. The cross comparisons
                             // make the allele order within a genotype irrelevant. A missing SSR
@@ -1456,10 +1456,10 @@ namespace VDP
                         for (int num14 = 0; num14 < num4; num14++)
                         {
                             int locus = mElementIndexs[num14];
-                            int num15 = Math.Abs(this.m_SSRintTypeForGA[m, locus, 0] - this.m_SSRintTypeForGA[n, locus, 0]);
-                            int num16 = Math.Abs(this.m_SSRintTypeForGA[m, locus, 1] - this.m_SSRintTypeForGA[n, locus, 1]);
-                            int num17 = Math.Abs(this.m_SSRintTypeForGA[m, locus, 0] - this.m_SSRintTypeForGA[n, locus, 1]);
-                            int num18 = Math.Abs(this.m_SSRintTypeForGA[m, locus, 1] - this.m_SSRintTypeForGA[n, locus, 0]);
+                            int num15 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 0] - this.m_SSRintTypeForLC[n, locus, 0]);
+                            int num16 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 1] - this.m_SSRintTypeForLC[n, locus, 1]);
+                            int num17 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 0] - this.m_SSRintTypeForLC[n, locus, 1]);
+                            int num18 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 1] - this.m_SSRintTypeForLC[n, locus, 0]);
                             if (((num15 > this.m_DiffGBCount) || (num16 > this.m_DiffGBCount)) && ((num17 > this.m_DiffGBCount) || (num18 > this.m_DiffGBCount)))
                             {
                                 num13++;
@@ -1556,14 +1556,14 @@ namespace VDP
         {
             int count = this.m_GVLociInfoList.Count;
             int num2 = this.m_LociSummary.Count;
-            this.m_SSRintTypeForGA = new int[count, num2, 2];
+            this.m_SSRintTypeForLC = new int[count, num2, 2];
             for (int i = 0; i < count; i++)
             {
                 for (int j = 0; j < num2; j++)
                 {
                     LociInfo info = this.m_GVLociInfoList[i].LociInfo[j];
-                    this.m_SSRintTypeForGA[i, j, 0] = info.iType[0];
-                    this.m_SSRintTypeForGA[i, j, 1] = info.iType[1];
+                    this.m_SSRintTypeForLC[i, j, 0] = info.iType[0];
+                    this.m_SSRintTypeForLC[i, j, 1] = info.iType[1];
                 }
             }
         }
