@@ -580,36 +580,36 @@ namespace VDP
 
         /// <summary>
         /// C-VDP: 1 minus the share of sample pairs that are indistinct, meaning they differ at
-        /// fewer than m_ThresholdLociCount loci. With 5 samples, num2 = 20 (each pair counted
-        /// twice) and there are 10 pairs. If 2 pairs are indistinct, the score is 1 - 4/20 = 0.8.
+        /// fewer than m_ThresholdLociCount loci. With 5 samples, orderedPairs = 20 (each pair
+        /// counted twice) over 10 pairs. If 2 pairs are indistinct, the score is 1 - 4/20 = 0.8.
         /// </summary>
         private double CVDPForLC(int[] mElementIndexs)
         {
             int length = this.m_GVLociInfoList.Count;
-            int num2 = length * (length - 1);
-            int sample = 0;
-            int num4 = mElementIndexs.Length;
+            int orderedPairs = length * (length - 1);
+            int indistinctPairs = 0;
+            int lociCount = mElementIndexs.Length;
             if (this.rdbSNP.Checked)
             {
                 for (int i = 0; i < length; i++)
                 {
                     for (int j = i + 1; j < length; j++)
                     {
-                        int num7 = 0;
-                        for (int k = 0; k < num4; k++)
+                        int diffLoci = 0;
+                        for (int k = 0; k < lociCount; k++)
                         {
-                            byte num9 = this.m_SNPbytTypeForLC[i, mElementIndexs[k]];
-                            byte num10 = this.m_SNPbytTypeForLC[j, mElementIndexs[k]];
+                            byte typeI = this.m_SNPbytTypeForLC[i, mElementIndexs[k]];
+                            byte typeJ = this.m_SNPbytTypeForLC[j, mElementIndexs[k]];
                             // A locus with a missing call (code 1) in either sample never counts
                             // as a difference.
-                            if (((num9 != num10) && (num9 != c_2Null)) && (num10 != c_2Null))
+                            if (((typeI != typeJ) && (typeI != c_2Null)) && (typeJ != c_2Null))
                             {
-                                num7++;
+                                diffLoci++;
                             }
                         }
-                        if (num7 < this.m_ThresholdLociCount)
+                        if (diffLoci < this.m_ThresholdLociCount)
                         {
-                            sample++;
+                            indistinctPairs++;
                         }
                     }
                 }
@@ -620,10 +620,10 @@ namespace VDP
                 {
                     for (int n = m + 1; n < length; n++)
                     {
-                        int num13 = 0;
-                        for (int num14 = 0; num14 < num4; num14++)
+                        int diffLoci = 0;
+                        for (int k = 0; k < lociCount; k++)
                         {
-                            int locus = mElementIndexs[num14];
+                            int locus = mElementIndexs[k];
                             int num15 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 0] - this.m_SSRintTypeForLC[n, locus, 0]);
                             int num16 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 1] - this.m_SSRintTypeForLC[n, locus, 1]);
                             int num17 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 0] - this.m_SSRintTypeForLC[n, locus, 1]);
@@ -634,17 +634,17 @@ namespace VDP
                             // call keeps iType {0,0}, so it is compared as alleles of size 0.
                             if (((num15 > this.m_DiffGBCount) || (num16 > this.m_DiffGBCount)) && ((num17 > this.m_DiffGBCount) || (num18 > this.m_DiffGBCount)))
                             {
-                                num13++;
+                                diffLoci++;
                             }
                         }
-                        if (num13 < this.m_ThresholdLociCount)
+                        if (diffLoci < this.m_ThresholdLociCount)
                         {
-                            sample++;
+                            indistinctPairs++;
                         }
                     }
                 }
             }
-            return 1.0 - ((Convert.ToDouble(sample) * 2.0) / num2);
+            return 1.0 - ((Convert.ToDouble(indistinctPairs) * 2.0) / orderedPairs);
         }
 
         /// <summary>
@@ -1400,26 +1400,26 @@ namespace VDP
         {
             int length = this.m_GVLociInfoList.Count;
             bool[] flagArray = new bool[length];
-            int sample = 0;
-            int num4 = mElementIndexs.Length;
+            int identifiable = 0;
+            int lociCount = mElementIndexs.Length;
             if (this.rdbSNP.Checked)
             {
                 for (int i = 0; i < length; i++)
                 {
                     for (int j = i + 1; (j < length) && !flagArray[i]; j++)
                     {
-                        int num7 = 0;
-                        for (int k = 0; k < num4; k++)
+                        int diffLoci = 0;
+                        for (int k = 0; k < lociCount; k++)
                         {
-                            byte num9 = this.m_SNPbytTypeForLC[i, mElementIndexs[k]];
-                            byte num10 = this.m_SNPbytTypeForLC[j, mElementIndexs[k]];
-                            if (((num9 != num10) && (num9 != c_2Null)) && (num10 != c_2Null))
+                            byte typeI = this.m_SNPbytTypeForLC[i, mElementIndexs[k]];
+                            byte typeJ = this.m_SNPbytTypeForLC[j, mElementIndexs[k]];
+                            if (((typeI != typeJ) && (typeI != c_2Null)) && (typeJ != c_2Null))
                             {
-                                num7++;
+                                diffLoci++;
                                 // Counting stops once the threshold is reached, since only "below
                                 // threshold or not" matters. With a threshold of 0 no pair is ever
                                 // indistinct and the score is 1.0.
-                                if (num7 >= this.m_ThresholdLociCount)
+                                if (diffLoci >= this.m_ThresholdLociCount)
                                 {
                                     break;
                                 }
@@ -1428,7 +1428,7 @@ namespace VDP
                         // Of an indistinct pair, the sample with more missing calls is flagged. On
                         // a tie the later sample j is flagged, so the earlier one remains as the
                         // pair's representative.
-                        if (num7 < this.m_ThresholdLociCount)
+                        if (diffLoci < this.m_ThresholdLociCount)
                         {
                             if (this.m_GVLociInfoList[i].NullTypeCount <= this.m_GVLociInfoList[j].NullTypeCount)
                             {
@@ -1452,24 +1452,24 @@ namespace VDP
                 {
                     for (int n = m + 1; (n < length) && !flagArray[m]; n++)
                     {
-                        int num13 = 0;
-                        for (int num14 = 0; num14 < num4; num14++)
+                        int diffLoci = 0;
+                        for (int k = 0; k < lociCount; k++)
                         {
-                            int locus = mElementIndexs[num14];
+                            int locus = mElementIndexs[k];
                             int num15 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 0] - this.m_SSRintTypeForLC[n, locus, 0]);
                             int num16 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 1] - this.m_SSRintTypeForLC[n, locus, 1]);
                             int num17 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 0] - this.m_SSRintTypeForLC[n, locus, 1]);
                             int num18 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 1] - this.m_SSRintTypeForLC[n, locus, 0]);
                             if (((num15 > this.m_DiffGBCount) || (num16 > this.m_DiffGBCount)) && ((num17 > this.m_DiffGBCount) || (num18 > this.m_DiffGBCount)))
                             {
-                                num13++;
-                                if (num13 >= this.m_ThresholdLociCount)
+                                diffLoci++;
+                                if (diffLoci >= this.m_ThresholdLociCount)
                                 {
                                     break;
                                 }
                             }
                         }
-                        if (num13 < this.m_ThresholdLociCount)
+                        if (diffLoci < this.m_ThresholdLociCount)
                         {
                             if (this.m_GVLociInfoList[m].NullTypeCount <= this.m_GVLociInfoList[n].NullTypeCount)
                             {
@@ -1491,12 +1491,12 @@ namespace VDP
             {
                 if (!flagArray[num19])
                 {
-                    sample++;
+                    identifiable++;
                     continue;
                 }
                 this.m_SelectedLociIndexList[mSelIndex].UnIdentifySampleName.Add(this.m_GVLociInfoList[num19].SampleName);
             }
-            return Convert.ToDouble(sample) / length;
+            return Convert.ToDouble(identifiable) / length;
         }
 
         private void rdbSSR_CheckedChanged(object sender, EventArgs e)
