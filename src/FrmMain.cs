@@ -543,14 +543,14 @@ namespace VDP
         /// </summary>
         public static double CalProbabilityofVarietyIdentity(List<RepeatTypeInfo> mlstRT)
         {
-            double num2 = 0.0;
-            int num3 = 0;
+            double identicalPairs = 0.0;
+            int sampleCount = 0;
             for (int i = 0; i < mlstRT.Count; i++)
             {
-                num2 += CalCombinationCount(mlstRT[i].RepeatType, 2) * CalCombinationCount(mlstRT[i].TypeCount, 1);
-                num3 += mlstRT[i].RepeatType * mlstRT[i].TypeCount;
+                identicalPairs += CalCombinationCount(mlstRT[i].RepeatType, 2) * CalCombinationCount(mlstRT[i].TypeCount, 1);
+                sampleCount += mlstRT[i].RepeatType * mlstRT[i].TypeCount;
             }
-            return 1.0 - (num2 / CalCombinationCount(num3, 2));
+            return 1.0 - (identicalPairs / CalCombinationCount(sampleCount, 2));
         }
 
         /// <summary>
@@ -1309,8 +1309,8 @@ namespace VDP
             List<string> list = new List<string>();
             List<int> list2 = new List<int>();
             List<RepeatTypeInfo> mlstRT = new List<RepeatTypeInfo>();
-            int num2 = mElementIndexs.Length;
-            for (int i = 0; i < num2; i++)
+            int lociCount = mElementIndexs.Length;
+            for (int i = 0; i < lociCount; i++)
             {
                 if (this.m_LociSummary[mElementIndexs[i]].MissingRate > 0.0)
                 {
@@ -1536,11 +1536,11 @@ namespace VDP
         private void SetSNPbytTypeForLC()
         {
             int count = this.m_GVLociInfoList.Count;
-            int num2 = this.m_LociSummary.Count;
-            this.m_SNPbytTypeForLC = new byte[count, num2];
+            int lociCount = this.m_LociSummary.Count;
+            this.m_SNPbytTypeForLC = new byte[count, lociCount];
             for (int i = 0; i < count; i++)
             {
-                for (int j = 0; j < num2; j++)
+                for (int j = 0; j < lociCount; j++)
                 {
                     LociInfo info = this.m_GVLociInfoList[i].LociInfo[j];
                     this.m_SNPbytTypeForLC[i, j] = info.bType;
@@ -1555,11 +1555,11 @@ namespace VDP
         private void SetSSRIntTypeForLC()
         {
             int count = this.m_GVLociInfoList.Count;
-            int num2 = this.m_LociSummary.Count;
-            this.m_SSRintTypeForLC = new int[count, num2, 2];
+            int lociCount = this.m_LociSummary.Count;
+            this.m_SSRintTypeForLC = new int[count, lociCount, 2];
             for (int i = 0; i < count; i++)
             {
-                for (int j = 0; j < num2; j++)
+                for (int j = 0; j < lociCount; j++)
                 {
                     LociInfo info = this.m_GVLociInfoList[i].LociInfo[j];
                     this.m_SSRintTypeForLC[i, j, 0] = info.iType[0];
@@ -1657,14 +1657,14 @@ namespace VDP
             {
                 FileInfo info = new FileInfo(this.txtDataFilePath.Text);
                 int num = 0;
-                string text1 = DateTime.Now.ToString("yyyyMMdd_HHmmss");
+                string timestamp = DateTime.Now.ToString("yyyyMMdd_HHmmss");
                 // The data file's base name is cut at its first '.', so "a.b.csv" gives "a".
-                string path = string.Format(@"\{0}_{1}_{2}.csv", this.cmbVarietyIdentifyMethod.SelectedItem.ToString(), info.Name.Substring(0, info.Name.IndexOf(".")), text1);
+                string path = string.Format(@"\{0}_{1}_{2}.csv", this.cmbVarietyIdentifyMethod.SelectedItem.ToString(), info.Name.Substring(0, info.Name.IndexOf(".")), timestamp);
                 string str2 = Application.StartupPath + path;
                 while (File.Exists(str2))
                 {
                     num++;
-                    path = string.Format(@"\{0}_{1}_{2}_{3}.csv", this.cmbVarietyIdentifyMethod.SelectedItem.ToString(), info.Name.Substring(0, info.Name.IndexOf(".")), text1, num);
+                    path = string.Format(@"\{0}_{1}_{2}_{3}.csv", this.cmbVarietyIdentifyMethod.SelectedItem.ToString(), info.Name.Substring(0, info.Name.IndexOf(".")), timestamp, num);
                     str2 = Application.StartupPath + path;
                 }
                 FileStream stream = new FileStream(str2, FileMode.CreateNew);
@@ -1753,8 +1753,8 @@ namespace VDP
         private double TDPForLC(int[] mElementIndexs)
         {
             double num = 1.0;
-            int num2 = mElementIndexs.Length;
-            for (int i = 0; i < num2; i++)
+            int lociCount = mElementIndexs.Length;
+            for (int i = 0; i < lociCount; i++)
             {
                 num *= 1.0 - this.m_LociSummary[mElementIndexs[i]].DP;
             }
