@@ -828,7 +828,7 @@ namespace VDP
         /// R-VDP is the default method. The missing signs listed here apply to SSR cells only; SNP
         /// missing signs are fixed in SNPTypeStringToByteByPN.
         /// </summary>
-        private void Form1_Load(object sender, EventArgs e)
+        private void FrmMain_Load(object sender, EventArgs e)
         {
             this.cmbVarietyIdentifyMethod.Items.Add("TDP");
             this.cmbVarietyIdentifyMethod.Items.Add("P-VDP");
@@ -1277,7 +1277,7 @@ namespace VDP
             base.Name = "FrmMain";
             base.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Variety Discrimination Power V1.0";
-            base.Load += new EventHandler(this.Form1_Load);
+            base.Load += new EventHandler(this.FrmMain_Load);
             this.panel2.ResumeLayout(false);
             this.panel2.PerformLayout();
             this.plScanMethod.ResumeLayout(false);
