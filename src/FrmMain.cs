@@ -11,7 +11,7 @@ namespace VDP
 
     public class FrmMain : Form
     {
-        private const byte c_CZ = 12;
+        private const byte c_CZ = 14;
         private const byte c_2Null = 1;
         private const byte c_AA = 3;
         private const byte c_AA2 = 9;

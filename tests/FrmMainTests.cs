@@ -47,6 +47,8 @@ namespace VDP.Tests
             Ui ui = new Ui();
             ui.Check("rdbRowSamplesColumnLoci");
             Assert.Equal(new[] { "C1,0.8064", "C2,0.899328", "C3,0" }, ui.Run("TDP", SnpSamples, SnpCombinations));
+            string abCoded = Ui.Data("snp_ab_samples", "Sample,M1,M2 S1,AA,AA S2,AA,AA S3,BB,GG S4,BB,GG S5,AB,AG");
+            Assert.Equal(new[] { "C1,0.64", "C2,0.64" }, ui.Run("TDP", abCoded, Ui.Data("snp_ab_combinations", "C1,0 C2,1")));
         }
 
         [Fact]
