@@ -598,11 +598,7 @@ namespace VDP
                         int diffLoci = 0;
                         for (int k = 0; k < lociCount; k++)
                         {
-                            byte typeI = this.m_SNPbytTypeForLC[i, mElementIndexs[k]];
-                            byte typeJ = this.m_SNPbytTypeForLC[j, mElementIndexs[k]];
-                            // A locus with a missing call (code 1) in either sample never counts
-                            // as a difference.
-                            if (((typeI != typeJ) && (typeI != c_2Null)) && (typeJ != c_2Null))
+                            if (this.SNPLocusDiffers(i, j, mElementIndexs[k]))
                             {
                                 diffLoci++;
                             }
@@ -623,16 +619,7 @@ namespace VDP
                         int diffLoci = 0;
                         for (int k = 0; k < lociCount; k++)
                         {
-                            int locus = mElementIndexs[k];
-                            int num15 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 0] - this.m_SSRintTypeForLC[n, locus, 0]);
-                            int num16 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 1] - this.m_SSRintTypeForLC[n, locus, 1]);
-                            int num17 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 0] - this.m_SSRintTypeForLC[n, locus, 1]);
-                            int num18 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 1] - this.m_SSRintTypeForLC[n, locus, 0]);
-                            // SSR loci differ when both the straight and the crossed pairing of
-                            // alleles have a distance over m_DiffGBCount bp. The cross comparisons
-                            // make the allele order within a genotype irrelevant. A missing SSR
-                            // call keeps iType {0,0}, so it is compared as alleles of size 0.
-                            if (((num15 > this.m_DiffGBCount) || (num16 > this.m_DiffGBCount)) && ((num17 > this.m_DiffGBCount) || (num18 > this.m_DiffGBCount)))
+                            if (this.SSRLocusDiffers(m, n, mElementIndexs[k]))
                             {
                                 diffLoci++;
                             }
@@ -645,6 +632,32 @@ namespace VDP
                 }
             }
             return 1.0 - ((Convert.ToDouble(indistinctPairs) * 2.0) / orderedPairs);
+        }
+
+        /// <summary>
+        /// SNP loci differ when the two samples' codes differ. A locus with a missing call (code 1)
+        /// in either sample never counts as a difference.
+        /// </summary>
+        private bool SNPLocusDiffers(int i, int j, int locus)
+        {
+            byte typeI = this.m_SNPbytTypeForLC[i, locus];
+            byte typeJ = this.m_SNPbytTypeForLC[j, locus];
+            return ((typeI != typeJ) && (typeI != c_2Null)) && (typeJ != c_2Null);
+        }
+
+        /// <summary>
+        /// SSR loci differ when both the straight and the crossed pairing of alleles have a
+        /// distance over m_DiffGBCount bp. The cross comparisons make the allele order within a
+        /// genotype irrelevant. A missing SSR call keeps iType {0,0}, so it is compared as
+        /// alleles of size 0.
+        /// </summary>
+        private bool SSRLocusDiffers(int m, int n, int locus)
+        {
+            int num15 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 0] - this.m_SSRintTypeForLC[n, locus, 0]);
+            int num16 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 1] - this.m_SSRintTypeForLC[n, locus, 1]);
+            int num17 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 0] - this.m_SSRintTypeForLC[n, locus, 1]);
+            int num18 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 1] - this.m_SSRintTypeForLC[n, locus, 0]);
+            return ((num15 > this.m_DiffGBCount) || (num16 > this.m_DiffGBCount)) && ((num17 > this.m_DiffGBCount) || (num18 > this.m_DiffGBCount));
         }
 
         /// <summary>
@@ -1411,9 +1424,7 @@ namespace VDP
                         int diffLoci = 0;
                         for (int k = 0; k < lociCount; k++)
                         {
-                            byte typeI = this.m_SNPbytTypeForLC[i, mElementIndexs[k]];
-                            byte typeJ = this.m_SNPbytTypeForLC[j, mElementIndexs[k]];
-                            if (((typeI != typeJ) && (typeI != c_2Null)) && (typeJ != c_2Null))
+                            if (this.SNPLocusDiffers(i, j, mElementIndexs[k]))
                             {
                                 diffLoci++;
                                 // Counting stops once the threshold is reached, since only "below
@@ -1455,12 +1466,7 @@ namespace VDP
                         int diffLoci = 0;
                         for (int k = 0; k < lociCount; k++)
                         {
-                            int locus = mElementIndexs[k];
-                            int num15 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 0] - this.m_SSRintTypeForLC[n, locus, 0]);
-                            int num16 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 1] - this.m_SSRintTypeForLC[n, locus, 1]);
-                            int num17 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 0] - this.m_SSRintTypeForLC[n, locus, 1]);
-                            int num18 = Math.Abs(this.m_SSRintTypeForLC[m, locus, 1] - this.m_SSRintTypeForLC[n, locus, 0]);
-                            if (((num15 > this.m_DiffGBCount) || (num16 > this.m_DiffGBCount)) && ((num17 > this.m_DiffGBCount) || (num18 > this.m_DiffGBCount)))
+                            if (this.SSRLocusDiffers(m, n, mElementIndexs[k]))
                             {
                                 diffLoci++;
                                 if (diffLoci >= this.m_ThresholdLociCount)
